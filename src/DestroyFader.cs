@@ -1,0 +1,16 @@
+using UnityEngine;
+
+public class DestroyFader : MonoBehaviour {
+
+	public DestroyFader ()
+	{
+	}
+
+	/// <summary>
+	/// Removes the whole GameObject, not just this component. Unity performs the destruction after
+	/// the current frame's update.
+	/// </summary>
+	public void DestroyFadingObj(){
+		Destroy (gameObject);
+	}
+}
