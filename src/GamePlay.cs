@@ -364,6 +364,7 @@ public class GamePlay : MonoBehaviour {
 	}
 	IEnumerator RewardedVideoPanelActivator(){
 		yield return new WaitForSeconds (1f);
+		GameObject.Find("Gameplay_Script").GetComponent<Gameplay_Script_Handler>().rewardedVideoPanel.SetActive (true);
 	}
 	/// <summary>
 	/// This runs every physics step while the collider overlaps. The *Once flags keep the cargo and

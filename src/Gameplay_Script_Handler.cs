@@ -125,6 +125,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         StartCoroutine (loadScreenDisplay ());
 	}
     public void show_Reward_Ad() {
+        GoogleMobileAdsDemoScript.adMob.ShowRewardBasedVideo();
     }
 
     public void incentivizeUsers() {
@@ -197,12 +198,15 @@ public class Gameplay_Script_Handler : MonoBehaviour {
     }
 
     public void rateUSButton() {
+        rate_us_dialoug.SetActive(true);
     }
 
     public void hide_all_game_play_buttons() {
+        gamePlayButtons.SetActive(false);
     }
 
     public void show_all_game_play_buttons() {
+        gamePlayButtons.SetActive(true);
     }
 
 	void display_objective_dailoug(){
@@ -598,6 +602,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	void showAds(){
 		if (!displayAdsOnce) {
 			displayAdsOnce = true;
+			UtilityAds.ShowAds ();
 		}
 	}
 }

@@ -284,6 +284,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 			"Admob pangay HandleRewardBasedVideoRewarded event received for "
 			+ amount.ToString() + " " + type);
 		Debug.Log("Admob pangay Pangy Admob Rewarded Video Completed");
+		GameObject.Find("Gameplay_Script").GetComponent<Gameplay_Script_Handler>().incentivizeUsers();
 
 	}
 

@@ -1,0 +1,3 @@
+public class AppController {
+	public static bool _isDialog;
+}

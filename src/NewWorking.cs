@@ -1,0 +1,3 @@
+public class NewWorking {
+	public static bool levels;
+}

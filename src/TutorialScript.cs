@@ -1,0 +1,19 @@
+using UnityEngine;
+
+public class TutorialScript : MonoBehaviour {
+	public GameObject turnLeftTutorial;
+	public GameObject sliderUpAnim;
+	public GameObject HornButtonAnim;
+
+	public void Enable_turnleftTutorial () {
+		turnLeftTutorial.SetActive (true);
+	}
+
+	public void Disable_sliderUpAnim () {
+		sliderUpAnim.SetActive (false);
+	}
+
+	public void Disable_HornButtonAnim () {
+		HornButtonAnim.SetActive (false);
+	}
+}

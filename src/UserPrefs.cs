@@ -1,0 +1,5 @@
+public class UserPrefs {
+	public static int currentTrain;
+	public static int currentLevel;
+	public static float coasterSpeedFactor;
+}
