@@ -116,8 +116,7 @@ namespace UnityEngine
 				posted.Remove(a);
 				Guard(a);
 			}
-			MonoBehaviour[] live = Live();
-			foreach (MonoBehaviour b in live)
+			foreach (MonoBehaviour b in Live())
 				if (b.isLive && !b.started)
 				{
 					b.started = true;
