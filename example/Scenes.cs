@@ -200,6 +200,7 @@ public static class Scenes
 		countUp.AddComponent<Timerscript>();
 		TutorialScript tutorial = Make("Tutorial", canvas).AddComponent<TutorialScript>();
 		tutorial.turnLeftTutorial = Make("TurnLeftHint", tutorial.gameObject, false);
+		tutorial.turnRightTutorial = Make("TurnRightHint", tutorial.gameObject, false);
 		tutorial.sliderUpAnim = Make("SliderUpHint", tutorial.gameObject);
 		tutorial.HornButtonAnim = Make("HornButtonHint", tutorial.gameObject);
 		GameObject loading = Make("Loading", canvas, false);

@@ -48,10 +48,11 @@ public class CrossPromotion : MonoBehaviour
     void Update()
     {
 
-        // Back closes the house interstitial half a second later instead of leaving the app.
+        // Back closes the house interstitial half a second later instead of leaving the app. A
+        // second Back in that time replaces the pending close, so only one runs.
         if (Input.GetKeyDown(KeyCode.Escape) && InterstitialShowing())
         {
-
+            CancelInvoke("CancelInterstitial");
             Invoke("CancelInterstitial", 0.5f);
         }
 
@@ -418,9 +419,9 @@ Debug.Log("Requesting Banner "+totalBannerLinks);
     }
 
     /// <summary>
-    /// Reschedules itself every "BannerRefreshTime" seconds; for example "30" gives one banner
-    /// every 30 s. int.Parse throws if that pref is missing or not numeric. CancelInvoke first
-    /// keeps a single timer running.
+    /// Reschedules itself every "BannerRefreshTime" seconds, also when the next banner is still
+    /// downloading; for example "30" gives one banner every 30 s. int.Parse throws if that pref is
+    /// missing or not numeric. CancelInvoke first keeps a single timer running.
     /// </summary>
     public void ShowBanner()
     {
@@ -430,6 +431,7 @@ Debug.Log("Requesting Banner "+totalBannerLinks);
             Debug.Log(" BSShownTime Time :" + bannerlinkNumber);
             transform.GetChild(1).gameObject.SetActive(false);
             CancelInvoke("ShowBanner");
+            Invoke("ShowBanner", (float)int.Parse(PlayerPrefs.GetString("BannerRefreshTime")));
             if (BannerIsLoaded())
             {
                 BannerShowed = true;
@@ -442,7 +444,6 @@ Debug.Log("Requesting Banner "+totalBannerLinks);
                 {
                     ShowBannerVisual();
                 }
-                Invoke("ShowBanner", (float)int.Parse(PlayerPrefs.GetString("BannerRefreshTime")));
             }
             else
             {

@@ -69,7 +69,8 @@ public class GamePlay : MonoBehaviour {
 	/// <summary>
 	/// Polls every 0.5 s, or every 1 s while a required speed is set, and restarts itself through
 	/// StartSpeedRequiredThread, so it runs until the object is disabled. It only ever shows the
-	/// text. Hiding it is left to Disable_TextField.
+	/// text. The speed controller triggers that end the requirement hide it through
+	/// Disable_TextField.
 	/// </summary>
 	IEnumerator CheckRequiredSpeed ()
 	{
@@ -226,7 +227,7 @@ public class GamePlay : MonoBehaviour {
 		}
 		else if (other.gameObject.name == "TurnRightTutorial") {
 			if (PlayerPrefs.GetInt ("PlayingLevelfirstTime") == 0) {
-				GameObject.Find ("Tutorial").GetComponent<TutorialScript> ().Enable_turnleftTutorial ();
+				GameObject.Find ("Tutorial").GetComponent<TutorialScript> ().Enable_turnrightTutorial ();
 			}
 		}
 		else if (other.gameObject.name == "DestroyCoaster") {
@@ -292,6 +293,7 @@ public class GamePlay : MonoBehaviour {
 		}
 		else if (other.gameObject.name == "SpeedControllerHalf") {
 			isSpeedRequired = false;
+			StartCoroutine (Disable_TextField());
 			// A crash happens above half of the slider maximum. Exactly half is allowed.
 			if (mHUD.speedSlider.GetComponent<Slider> ().value > (mHUD.speedSlider.GetComponent <Slider> ().maxValue / 2f)) {
 				mRollerCoasterController.DestoryCoaster ();
@@ -299,6 +301,7 @@ public class GamePlay : MonoBehaviour {
 		}
 		else if (other.gameObject.name == "SpeedControllerHalfAbove") {
 			isSpeedRequired = false;
+			StartCoroutine (Disable_TextField());
 			// The limit here is two thirds of the maximum, and the comparison is strict as above.
 			if (mHUD.speedSlider.GetComponent<Slider> ().value > (mHUD.speedSlider.GetComponent <Slider> ().maxValue / 1.5f)) {
 				mRollerCoasterController.DestoryCoaster ();
@@ -367,8 +370,8 @@ public class GamePlay : MonoBehaviour {
 		GameObject.Find("Gameplay_Script").GetComponent<Gameplay_Script_Handler>().rewardedVideoPanel.SetActive (true);
 	}
 	/// <summary>
-	/// This runs every physics step while the collider overlaps. The *Once flags keep the cargo and
-	/// passenger pickups from starting more than once per stop.
+	/// This runs every physics step while the collider overlaps. The *Once flags and once keep the
+	/// cargo and passenger pickups and the drop from starting more than once per stop.
 	/// </summary>
 	void OnTriggerStay(Collider other){
 		if(other.gameObject.name == "PickCargo" && HUD.isBreakActivated && !PickCargoOnce )
@@ -384,9 +387,8 @@ public class GamePlay : MonoBehaviour {
 			StartCoroutine (Delay_pickPassenger ());
 			
 		}
-		// This branch has no once-guard, so every physics step spent braking inside the trigger
-		// starts another Delay_DropPassenger, and with it another Lvl_complete.
-		if (other.gameObject.name == "DropPassengerTrigger" && HUD.isBreakActivated) {
+		if (other.gameObject.name == "DropPassengerTrigger" && HUD.isBreakActivated && !once) {
+			once = true;
 			StartCoroutine (Delay_DropPassenger ());
 		}
 	}

@@ -115,7 +115,8 @@ public class GetSplashLink : MonoBehaviour
 			myLocalCounter = 0;
 			CrossPromotion.totalInterstitialLinks = int.Parse(PlayerPrefs.GetString(NOIG));
 			Debug.Log("**********Number of games instaled" + CrossPromotion.totalInterstitialLinks);
-			ReadAds();
+			if (CrossPromotion.totalInterstitialLinks > 0)
+				ReadAds();
 		}
 		else
 		{
@@ -165,7 +166,8 @@ public class GetSplashLink : MonoBehaviour
 
 	/// <summary>
 	/// LoadImageIntoTexture resizes the 1x1 placeholder to the downloaded size. Only the first
-	/// image added triggers RequestInterstitial.
+	/// image added triggers RequestInterstitial. A failed download adds no image and drops the
+	/// package ReadAds added for it, so both lists stay parallel.
 	/// </summary>
 	IEnumerator GetImage(string url)
 	{
@@ -176,13 +178,18 @@ public class GetSplashLink : MonoBehaviour
 		www.LoadImageIntoTexture(texture);
 
 		Sprite image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
-		CrossPromotion.interstitalLinks.Add(image);
-		if (CrossPromotion.interstitalLinks.Count == 1)
+		if (string.IsNullOrEmpty(www.error))
 		{
+			CrossPromotion.interstitalLinks.Add(image);
+			if (CrossPromotion.interstitalLinks.Count == 1)
+			{
 
-			CrossPromotion.cp.RequestInterstitial();
+				CrossPromotion.cp.RequestInterstitial();
 
+			}
 		}
+		else
+			CrossPromotion.interstitialPackages.RemoveAt(CrossPromotion.interstitialPackages.Count - 1);
 
 		Debug.Log("Downloading Image");
 		myLocalCounter++;

@@ -99,8 +99,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 		// Register for ad events.
 		bannerView.OnAdLoaded += this.HandleAdLoaded;
 		bannerView.OnAdFailedToLoad += this.HandleAdFailedToLoad;
-		// OnAdLoaded has two handlers, so HandleAdOpened also runs whenever a banner loads.
-		bannerView.OnAdLoaded += this.HandleAdOpened;
+		bannerView.OnAdOpening += this.HandleAdOpened;
 		bannerView.OnAdClosed += this.HandleAdClosed;
 		bannerView.OnAdLeavingApplication += this.HandleAdLeftApplication;
 

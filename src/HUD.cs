@@ -21,6 +21,9 @@ public class HUD : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
         speedTxt = speedTxtGO.GetComponent<Text>();
+        // The brake coroutines end with the scene, so their flags start cleared on each load.
+        isBreakActivated = false;
+        IsbreakButtonDown = false;
 	}
 	float rightLeftVal = 0.5f;
 	
@@ -68,6 +71,7 @@ public class HUD : MonoBehaviour {
         // Throttle input is ignored once GamePlay.IsReached is set.
         if (!GamePlay.IsReached)
         {
+            StopCoroutine("Gradually_speedIncrease");
             // A slider at or below 0.001 counts as braking. The train creeps at 0.002, then stops
             // 3.5 s later. Repeated calls keep the same timer running.
             if (speedSlider.GetComponent<Slider>().value <= 0.001f && !isBreakActivated)
@@ -93,11 +97,11 @@ public class HUD : MonoBehaviour {
                 Input_diff = Prev_input - Curr_input;
                 // A rise of more than 0.001 ramps instead of jumping. The ramp starts at the
                 // previous value and, after 1 s, adds 0.0001 every 0.8 s until it reaches 0.015 or
-                // the slider hits 0. From 0.010 that takes 50 steps, about 41 s. Each rise starts
-                // another ramp.
+                // the slider hits 0. From 0.010 that takes 50 steps, about 41 s. Any later slider
+                // change ends the ramp, and another rise starts a new one.
                 if (Input_diff < -0.001f)
                 {
-                    StartCoroutine(Gradually_speedIncrease());
+                    StartCoroutine("Gradually_speedIncrease");
                 }
                 else
                 {

@@ -25,8 +25,10 @@ public class DrivingTests : GameTest
 		Assert.Equal("8", Text("SpeedText"));
 		hud.showCoasterSpeed(2);
 		Assert.Equal("2", Text("SpeedText"));
-		Do("send HUD restartGame");
+		Do("set Slider 0.01", "set Slider 0.0105", "send HUD BreakDown", "set Slider 0", "send HUD restartGame");
 		Assert.True(Shown("Loading"));
+		Do("wait 5.5", "send Gameplay_Script Ok_dailoug_pressed", "wait 0.1", "set Slider 0.01", "set Slider 0.0105", "send HUD BreakDown");
+		Assert.Equal(0.0001f, UserPrefs.coasterSpeedFactor);
 	}
 
 	[Fact]

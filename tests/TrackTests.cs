@@ -17,6 +17,8 @@ public class TrackTests : GameTest
 		Assert.False(Shown("Red"));
 		Do("enter TurnLeftTutorial");
 		Assert.True(Shown("TurnLeftHint"));
+		Do("enter TurnRightTutorial");
+		Assert.True(Shown("TurnRightHint"));
 		Do("enter StartExternalCoaster", "wait 1");
 		Assert.True(Shown("Seat"));
 		Assert.True(Find("ExternalTrain").transform.position.z > 0);

@@ -50,7 +50,7 @@ namespace GoogleMobileAds.Api
 
 	public class BannerView
 	{
-		public event EventHandler<EventArgs> OnAdLoaded, OnAdClosed, OnAdLeavingApplication;
+		public event EventHandler<EventArgs> OnAdLoaded, OnAdOpening, OnAdClosed, OnAdLeavingApplication;
 		public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
 		public AdPosition position;
 		public bool visible;
