@@ -32,7 +32,7 @@ public class CrossPromotion : MonoBehaviour
     public static Sprite LoadedInst, LoadedBanner;
     public GameObject rateUsDB;
     public static ArrayList interstitialPackages;//to store our json values 
-    public static ArrayList interstitalLinks;//to images our json values 
+    public static ArrayList interstitialImages;//to images our json values 
     public static ArrayList bannerPackages;
     public static ArrayList bannerLinks;
     #endregion
@@ -116,16 +116,16 @@ public class CrossPromotion : MonoBehaviour
     }
 
     /// <summary>
-    /// Sprites are preloaded in interstitalLinks. If that list is shorter than linkNumber,
+    /// Sprites are preloaded in interstitialImages. If that list is shorter than linkNumber,
     /// LoadedInst stays null and no house ad is ready.
     /// </summary>
     void LoadingInterstitial()
     {
         LoadedInst = null;
-        Debug.Log("Interstitial Loaded " + linkNumber+ "   "+interstitalLinks.Count);
-         if (linkNumber < interstitalLinks.Count)
+        Debug.Log("Interstitial Loaded " + linkNumber+ "   "+interstitialImages.Count);
+         if (linkNumber < interstitialImages.Count)
           {
-            LoadedInst = (Sprite)interstitalLinks[linkNumber];
+            LoadedInst = (Sprite)interstitialImages[linkNumber];
          }
     }
 
@@ -507,13 +507,13 @@ Debug.Log("Requesting Banner "+totalBannerLinks);
     /// </summary>
     public void UpdateIntList(int index)
     {
-        interstitalLinks.RemoveAt(index);
+        interstitialImages.RemoveAt(index);
         interstitialPackages.RemoveAt(index);
        
        
-        totalInterstitialLinks = interstitalLinks.Count;
+        totalInterstitialLinks = interstitialImages.Count;
         RequestInterstitial();
-        Debug.Log("Updating Banner list" + interstitalLinks.Count);
+        Debug.Log("Updating Banner list" + interstitialImages.Count);
     }
 
     #region Rate Us
@@ -541,9 +541,9 @@ Debug.Log("Requesting Banner "+totalBannerLinks);
     /// </summary>
     public static bool IsAppInstalled(string bundleID)
     {
-        AndroidJavaClass up = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-        AndroidJavaObject ca = up.GetStatic<AndroidJavaObject>("currentActivity");
-        AndroidJavaObject packageManager = ca.Call<AndroidJavaObject>("getPackageManager");
+        AndroidJavaClass unityPlayer = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+        AndroidJavaObject currentActivity = unityPlayer.GetStatic<AndroidJavaObject>("currentActivity");
+        AndroidJavaObject packageManager = currentActivity.Call<AndroidJavaObject>("getPackageManager");
         if (!AppControllerAds.PutOffLogs)
         {
             Debug.Log(" ********LaunchOtherApp ");

@@ -54,21 +54,21 @@ public class GamePlay : MonoBehaviour {
 		Hud_Panel = GameObject.Find ("Panel");
 		requiredTxt = requiredSpeedGO.GetComponent<Text> ();
 		requiredSpeedGO.SetActive (false);
-		StartSpeedRequiredThread ();
+		StartSpeedRequiredCheck ();
 		if (UserPrefs.currentLevel != 0) {
 			Camera_button.SetActive (false);
 		}
 		MainCamera=Camera.main;
 	}
 
-	void StartSpeedRequiredThread ()
+	void StartSpeedRequiredCheck ()
 	{
 		StartCoroutine (CheckRequiredSpeed ());
 	}
 
 	/// <summary>
 	/// Polls every 0.5 s, or every 1 s while a required speed is set, and restarts itself through
-	/// StartSpeedRequiredThread, so it runs until the object is disabled. It only ever shows the
+	/// StartSpeedRequiredCheck, so it runs until the object is disabled. It only ever shows the
 	/// text. The speed controller triggers that end the requirement hide it through
 	/// Disable_TextField.
 	/// </summary>
@@ -81,7 +81,7 @@ public class GamePlay : MonoBehaviour {
 		}
 
 		yield return new WaitForSeconds (0.5f);
-		StartSpeedRequiredThread ();
+		StartSpeedRequiredCheck ();
 	}
 
 	void Update () {

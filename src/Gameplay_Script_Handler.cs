@@ -104,7 +104,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         // so LevelLoader reads this value in time.
         if (PlayerPrefs.GetInt("Selected_level") <= 12)
         {
-            loadNextLevel(PlayerPrefs.GetInt("Selected_level"));
+            setCurrentLevel(PlayerPrefs.GetInt("Selected_level"));
             if (PlayerPrefs.GetInt("Selected_level") == 1)
             {
                 Rain.SetActive(true);
@@ -263,12 +263,12 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	/// </summary>
 	public void Ok_dailoug_pressed(){
 		objective_dailoug.SetActive (false);
-		StartCoroutine (disable_game_play_buttons_on_start (0.1f));
+		StartCoroutine (enable_game_play_buttons_on_start (0.1f));
         Is_ok_pressed = true;
         Timerscript.Activate_timer = true;
 	}
-	IEnumerator disable_game_play_buttons_on_start(float disable_time){
-		yield return new WaitForSeconds (disable_time);
+	IEnumerator enable_game_play_buttons_on_start(float enable_time){
+		yield return new WaitForSeconds (enable_time);
 		show_all_game_play_buttons ();
 	}
     public void moveOutPanel()
@@ -308,7 +308,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 	/// <summary>
 	/// The horn is locked for 2 s of scaled time, so during pause the lock lasts until resume.
 	/// </summary>
-	IEnumerator reset_once(){
+	IEnumerator lock_horn_button(){
 		GameObject.Find("HornButton").GetComponent<Button> ().interactable = false;
 		yield return new WaitForSeconds (2f);
 		GameObject.Find ("HornButton").GetComponent<Button> ().interactable = true;
@@ -319,7 +319,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         {
             TutorialScriptObject.GetComponent<TutorialScript>().Disable_HornButtonAnim();
         }
-        StartCoroutine (reset_once());
+        StartCoroutine (lock_horn_button());
 	}
 	public void pause_game_play(){
 		GameObject.Find ("Button Sound").GetComponent<AudioSource> ().Play ();
@@ -593,7 +593,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 		UtilityAds.ShowAds ();
 	}
 
-	private void loadNextLevel(int levelNumber){
+	private void setCurrentLevel(int levelNumber){
 		// LevelLoader instantiates levelsArray at this index.
 		UserPrefs.currentLevel = levelNumber;
 		print ("UserPrefs.currentLevel = " + UserPrefs.currentLevel);

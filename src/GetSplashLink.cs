@@ -17,7 +17,7 @@ public class GetSplashLink : MonoBehaviour
 
 	WWW www;
 
-	int myLocalCounter;
+	int gameIndex;
 	public string CPF = "CPF";
 	public string NOIG = "NumberOfInterstitialGamesVar";
 	public string NOBG = "NumberOfBannerGamesVar";
@@ -31,7 +31,7 @@ public class GetSplashLink : MonoBehaviour
 	public string landBannerImage = "landBannerImage";
 	public string BannerLinks = "BannerLinks";
 	public string InterstitialLinks = "InterstitialLinks";
-	Dictionary<string, string> ratingDictionary = new Dictionary<string, string>();
+	Dictionary<string, string> plistDictionary = new Dictionary<string, string>();
 
 	void Awake()
 	{
@@ -48,14 +48,14 @@ public class GetSplashLink : MonoBehaviour
 
 		// The lists are replaced on every Awake, so entries left by an earlier instance are
 		// dropped before any download.
-		CrossPromotion.interstitalLinks = new ArrayList();
+		CrossPromotion.interstitialImages = new ArrayList();
 		CrossPromotion.interstitialPackages = new ArrayList();
 		CrossPromotion.bannerLinks = new ArrayList();
 		CrossPromotion.bannerPackages = new ArrayList();
 		DontDestroyOnLoad(this.gameObject);
 		getSplashLink = this;
 
-		StartCoroutine(portLandCheck(mainPlistUrl));
+		StartCoroutine(GetMainUrl(mainPlistUrl));
 		return;
 	}
 
@@ -64,7 +64,7 @@ public class GetSplashLink : MonoBehaviour
 	/// KeyNotFoundException and nothing further is fetched. Only the banner fetch starts here; the
 	/// interstitial fetch starts after it.
 	/// </summary>
-	IEnumerator portLandCheck(string url)
+	IEnumerator GetMainUrl(string url)
 	{
 
 		www = new WWW(url);
@@ -73,11 +73,11 @@ public class GetSplashLink : MonoBehaviour
 		if (string.IsNullOrEmpty(www.error))
 		{
 
-			ratingDictionary = manipulateXMLString(www.text);
+			plistDictionary = manipulateXMLString(www.text);
 			Debug.Log("Interstial Custom Awake " + www.text.ToString());
-			PlayerPrefs.SetString("InterstitialLink", ratingDictionary[InterstitialLinks].ToString());
+			PlayerPrefs.SetString("InterstitialLink", plistDictionary[InterstitialLinks].ToString());
 			Debug.Log("InterstitialLink: " + PlayerPrefs.GetString("InterstitialLink"));
-			PlayerPrefs.SetString("BannerLink", ratingDictionary[BannerLinks].ToString());
+			PlayerPrefs.SetString("BannerLink", plistDictionary[BannerLinks].ToString());
 
 			StartCoroutine(GetBannerUrl(PlayerPrefs.GetString("BannerLink")));
 		}
@@ -86,7 +86,7 @@ public class GetSplashLink : MonoBehaviour
 			Debug.Log("Interstial" + www.error);
 		}
 	}
-	#region Interstifial
+	#region Interstitial
 
 	/// <summary>
 	/// Repeat and NumberOfGames are required keys, and IntCrossPromoFirst is optional.
@@ -100,19 +100,19 @@ public class GetSplashLink : MonoBehaviour
 
 		if (string.IsNullOrEmpty(www.error))
 		{
-			ratingDictionary = manipulateXMLString(www.text);
+			plistDictionary = manipulateXMLString(www.text);
 
-			if (ratingDictionary.ContainsKey(IntCrossPromoFirst))
+			if (plistDictionary.ContainsKey(IntCrossPromoFirst))
 			{
-				PlayerPrefs.SetString(CPF, ratingDictionary[IntCrossPromoFirst].ToString());
+				PlayerPrefs.SetString(CPF, plistDictionary[IntCrossPromoFirst].ToString());
 			}
 			else
 				Debug.Log("Interstitial No Key");
 
-			PlayerPrefs.SetString(Repeat, ratingDictionary[Repeat].ToString());
-			PlayerPrefs.SetString(NOIG, ratingDictionary[NumberOfGames].ToString());
+			PlayerPrefs.SetString(Repeat, plistDictionary[Repeat].ToString());
+			PlayerPrefs.SetString(NOIG, plistDictionary[NumberOfGames].ToString());
 
-			myLocalCounter = 0;
+			gameIndex = 0;
 			CrossPromotion.totalInterstitialLinks = int.Parse(PlayerPrefs.GetString(NOIG));
 			Debug.Log("**********Number of games instaled" + CrossPromotion.totalInterstitialLinks);
 			if (CrossPromotion.totalInterstitialLinks > 0)
@@ -132,33 +132,33 @@ public class GetSplashLink : MonoBehaviour
 	/// </summary>
 	void ReadAds()
 	{
-		Debug.Log("Reading Ads" + myLocalCounter);
-		if (CrossPromotion.IsAppInstalled(ratingDictionary["Game" + myLocalCounter].ToString()) == false)
+		Debug.Log("Reading Ads" + gameIndex);
+		if (CrossPromotion.IsAppInstalled(plistDictionary["Game" + gameIndex].ToString()) == false)
 		{
 
-			CrossPromotion.interstitialPackages.Add(ratingDictionary["Game" + myLocalCounter].ToString());
+			CrossPromotion.interstitialPackages.Add(plistDictionary["Game" + gameIndex].ToString());
 
 			//Downloading the ad Image
 			if (Screen.orientation == ScreenOrientation.Portrait)
 			{
-				StartCoroutine(GetImage(ratingDictionary[PortIntImage + myLocalCounter].ToString()));
+				StartCoroutine(GetImage(plistDictionary[PortIntImage + gameIndex].ToString()));
 			}
 			else
 			{
-				StartCoroutine(GetImage(ratingDictionary[landIntImage + myLocalCounter].ToString()));
+				StartCoroutine(GetImage(plistDictionary[landIntImage + gameIndex].ToString()));
 			}
 		}
 		else
 		{
-			myLocalCounter++;
-			if (myLocalCounter < CrossPromotion.totalInterstitialLinks)
+			gameIndex++;
+			if (gameIndex < CrossPromotion.totalInterstitialLinks)
 			{
 				ReadAds();
 			}
 			else
 			{
-				CrossPromotion.totalInterstitialLinks = CrossPromotion.interstitalLinks.Count;
-				Debug.Log("Problem is here " + CrossPromotion.totalInterstitialLinks + "       " + CrossPromotion.interstitalLinks.Count);
+				CrossPromotion.totalInterstitialLinks = CrossPromotion.interstitialImages.Count;
+				Debug.Log("Problem is here " + CrossPromotion.totalInterstitialLinks + "       " + CrossPromotion.interstitialImages.Count);
 			}
 		}
 
@@ -180,8 +180,8 @@ public class GetSplashLink : MonoBehaviour
 		Sprite image = Sprite.Create(texture, new Rect(0, 0, texture.width, texture.height), new Vector2(0.5f, 0.5f));
 		if (string.IsNullOrEmpty(www.error))
 		{
-			CrossPromotion.interstitalLinks.Add(image);
-			if (CrossPromotion.interstitalLinks.Count == 1)
+			CrossPromotion.interstitialImages.Add(image);
+			if (CrossPromotion.interstitialImages.Count == 1)
 			{
 
 				CrossPromotion.cp.RequestInterstitial();
@@ -192,15 +192,15 @@ public class GetSplashLink : MonoBehaviour
 			CrossPromotion.interstitialPackages.RemoveAt(CrossPromotion.interstitialPackages.Count - 1);
 
 		Debug.Log("Downloading Image");
-		myLocalCounter++;
-		if (myLocalCounter < CrossPromotion.totalInterstitialLinks)
+		gameIndex++;
+		if (gameIndex < CrossPromotion.totalInterstitialLinks)
 		{
 			ReadAds();
 		}
 		else
 		{
-			CrossPromotion.totalInterstitialLinks = CrossPromotion.interstitalLinks.Count;
-			Debug.Log("Problem is here " + CrossPromotion.totalInterstitialLinks + "       " + CrossPromotion.interstitalLinks.Count);
+			CrossPromotion.totalInterstitialLinks = CrossPromotion.interstitialImages.Count;
+			Debug.Log("Problem is here " + CrossPromotion.totalInterstitialLinks + "       " + CrossPromotion.interstitialImages.Count);
 
 		}
 
@@ -220,24 +220,24 @@ public class GetSplashLink : MonoBehaviour
 
 		if (string.IsNullOrEmpty(www.error))
 		{
-			ratingDictionary = manipulateXMLString(www.text);
+			plistDictionary = manipulateXMLString(www.text);
 			Debug.Log("BannerFile: " + www.text);
-			PlayerPrefs.SetString(NOBG, ratingDictionary[NumberOfGames].ToString());
-			PlayerPrefs.SetString(BannerRefreshTime, ratingDictionary[BannerRefreshTime].ToString());
+			PlayerPrefs.SetString(NOBG, plistDictionary[NumberOfGames].ToString());
+			PlayerPrefs.SetString(BannerRefreshTime, plistDictionary[BannerRefreshTime].ToString());
 			CrossPromotion.totalBannerLinks = int.Parse(PlayerPrefs.GetString(NOBG));
 			Debug.Log("Before" + CrossPromotion.totalBannerLinks);
 			for (int i = 0; i < CrossPromotion.totalBannerLinks; i++)
 			{
-				if (CrossPromotion.IsAppInstalled(ratingDictionary["Game" + i].ToString()) == false)
+				if (CrossPromotion.IsAppInstalled(plistDictionary["Game" + i].ToString()) == false)
 				{
-					CrossPromotion.bannerPackages.Add(ratingDictionary["Game" + i].ToString());
+					CrossPromotion.bannerPackages.Add(plistDictionary["Game" + i].ToString());
 					if (Screen.orientation == ScreenOrientation.Portrait)
 					{
-						CrossPromotion.bannerLinks.Add(ratingDictionary[PortBannerImage + i].ToString());
+						CrossPromotion.bannerLinks.Add(plistDictionary[PortBannerImage + i].ToString());
 					}
 					else
 					{
-						CrossPromotion.bannerLinks.Add(ratingDictionary[landBannerImage + i].ToString());
+						CrossPromotion.bannerLinks.Add(plistDictionary[landBannerImage + i].ToString());
 					}
 				}
 			}

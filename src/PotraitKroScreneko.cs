@@ -19,7 +19,7 @@ public class PotraitKroScreneko : MonoBehaviour
             {
                 consentObj.SetActive(false);
                 consentNext.SetActive(true);
-                Invoke("test", 1.0f);
+                Invoke("LoadSplash", 1.0f);
             }
         }
         Screen.sleepTimeout = SleepTimeout.NeverSleep;
@@ -34,7 +34,7 @@ public class PotraitKroScreneko : MonoBehaviour
         
     }
 
-    void test()
+    void LoadSplash()
     {
         UnityEngine.SceneManagement.SceneManager.LoadScene("P-Splash");
     }

@@ -21,10 +21,10 @@ public class next : MonoBehaviour
         DontDestroyOnLoad(this.gameObject);
         splashInstance = this;
         AppControllerAds.PutOffLogs = canshowLogs;
-        Invoke("Fun", splashTimer);
+        Invoke("LoadMainMenu", splashTimer);
     }
 
-    void Fun()
+    void LoadMainMenu()
     {
         LoadNextScene(mainMenuName);
     }

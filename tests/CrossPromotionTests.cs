@@ -29,8 +29,8 @@ public class CrossPromotionTests : GameTest
 		Assert.Equal(games, CrossPromotion.interstitialPackages.Cast<string>());
 		Assert.Equal(2, CrossPromotion.totalBannerLinks);
 		Assert.Equal(2, CrossPromotion.totalInterstitialLinks);
-		Assert.Equal(2, CrossPromotion.interstitalLinks.Count);
-		Assert.All(CrossPromotion.interstitalLinks.Cast<Sprite>(), s => Assert.Equal(width, s.texture.width));
+		Assert.Equal(2, CrossPromotion.interstitialImages.Count);
+		Assert.All(CrossPromotion.interstitialImages.Cast<Sprite>(), s => Assert.Equal(width, s.texture.width));
 		Assert.Equal(0, Pref("ShowRateUS"));
 		Player.Load("P-Splash");
 		Assert.Equal(1, Pref("ShowRateUS"));
