@@ -34,19 +34,15 @@ public class AppControllerAds : MonoBehaviour {
 	/// getMWidth(360) gives 540 and getRWidth(540) gives 360.
 	/// </summary>
 	public static float getMWidth(float pWidth){
-		float num = pWidth * 100 / 720;
-		return num / 100 * Screen.width;
+		return pWidth * 100 / 720 / 100 * Screen.width;
 	}
 	public static float getMHeight (float pHeight){
-		float num = pHeight * 100 / 1280;
-		return num / 100 * Screen.height;
+		return pHeight * 100 / 1280 / 100 * Screen.height;
 	}
 	public static float getRWidth(float pWidth){
-		float num = pWidth * 100 / Screen.width;
-		return num / 100 * 720;
+		return pWidth * 100 / Screen.width / 100 * 720;
 	}
 	public static float getRHeight(float pHeight){
-		float num = pHeight * 100 / Screen.height;
-		return num / 100 * 1280;
+		return pHeight * 100 / Screen.height / 100 * 1280;
 	}
 }

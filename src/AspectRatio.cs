@@ -9,7 +9,7 @@ public class AspectRatio : MonoBehaviour{
     /// </summary>
     public static Vector2 GetAspectRatio(int x, int y)
     {
-        float value = (float)x / (float)y;            
+        float value = (float)x / y;            
         int highestCommon = 0;
         while (true) { highestCommon++; if (Math.Round(value * highestCommon, 2) == Mathf.RoundToInt(value * highestCommon)) break; }
         return new Vector2((float)Math.Round(value * highestCommon, 2), highestCommon);
@@ -24,7 +24,7 @@ public class AspectRatio : MonoBehaviour{
 
     public static Vector2 GetAspectRatio(int x, int y, bool debug)
     {
-        float value = (float)x / (float)y;
+        float value = (float)x / y;
         int highestCommon = 0;
         while (true) { highestCommon++; if (Math.Round(value * highestCommon, 2) == Mathf.RoundToInt(value * highestCommon)) break; }
         // The log shows the unrounded product, which can differ from the returned x.

@@ -362,8 +362,6 @@ Debug.Log("Requesting Banner "+totalBannerLinks);
                 return;
 
 
-
-            bannerlinkNumber = bannerlinkNumber;
             while (bannerlinkNumber < totalBannerLinks)
             {
                 if (IsAppInstalled(bannerPackages[bannerlinkNumber].ToString()))
@@ -431,7 +429,7 @@ Debug.Log("Requesting Banner "+totalBannerLinks);
             Debug.Log(" BSShownTime Time :" + bannerlinkNumber);
             transform.GetChild(1).gameObject.SetActive(false);
             CancelInvoke("ShowBanner");
-            Invoke("ShowBanner", (float)int.Parse(PlayerPrefs.GetString("BannerRefreshTime")));
+            Invoke("ShowBanner", int.Parse(PlayerPrefs.GetString("BannerRefreshTime")));
             if (BannerIsLoaded())
             {
                 BannerShowed = true;

@@ -2,10 +2,6 @@ using UnityEngine;
 
 public class DestroyFader : MonoBehaviour {
 
-	public DestroyFader ()
-	{
-	}
-
 	/// <summary>
 	/// Removes the whole GameObject, not just this component. Unity performs the destruction after
 	/// the current frame's update.

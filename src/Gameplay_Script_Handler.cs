@@ -75,7 +75,7 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         if (PlayerPrefs.GetInt("RewardedVideo", 1) == 0 && PlayerPrefs.GetInt("rewardVideoWatched", 1) == 0)
         {
 
-            successMessageOnce = true; ;
+            successMessageOnce = true;
             rewardedSuccessPanel.SetActive(true);
         }
         else
@@ -219,43 +219,43 @@ public class Gameplay_Script_Handler : MonoBehaviour {
         // keep the prefab's text.
         if (selectedLevel_Prefs == 0)
         {
-            objective_dailoug.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = ("Train Driving Tutorial");
+            objective_dailoug.transform.GetChild(0).GetChild(0).GetComponent<Text>().text = "Train Driving Tutorial";
         }
         if (selectedLevel_Prefs== 1){
 			
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ("Drive to pick up the cargo.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "Drive to pick up the cargo.";
 
 		}
 		if (selectedLevel_Prefs == 2) {
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = ( "Pick up passengers and drop them to the destination.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "Pick up passengers and drop them to the destination.";
 
 		}
 		if(selectedLevel_Prefs == 3){
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ("Now its time to pick up cargo. Go and pick it up.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "Now its time to pick up cargo. Go and pick it up.";
 		}
 		if(selectedLevel_Prefs == 4){
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ("Drive slow on curvy tracks, go and pick up passengers.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "Drive slow on curvy tracks, go and pick up passengers.";
 		}
 		if(selectedLevel_Prefs == 5){
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ( "you did great job so far, now drive to complete your next task.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "you did great job so far, now drive to complete your next task.";
 		}
 		if(selectedLevel_Prefs == 6){
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ("Tracks are little curvy, drive carefully to complete the task.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "Tracks are little curvy, drive carefully to complete the task.";
 		}
 		if(selectedLevel_Prefs == 7){
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ("Drive slow to complete your task.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "Drive slow to complete your task.";
 		}
 		if(selectedLevel_Prefs == 8){
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ("Now its very challenging, avoid collisions and complete your task.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "Now its very challenging, avoid collisions and complete your task.";
 		}
 		if(selectedLevel_Prefs == 9){
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ("Tracks are little curvy, drive carefully to complete the task");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "Tracks are little curvy, drive carefully to complete the task";
 		}
 		if (selectedLevel_Prefs == 10) {
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = ("Steady driving is the key to success.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text> ().text = "Steady driving is the key to success.";
 		}
 		if(selectedLevel_Prefs == 11){
-			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = ( "Master your skills by completing this challenging level.");
+			objective_dailoug.transform.GetChild (0).GetChild (0).GetComponent<Text>().text = "Master your skills by completing this challenging level.";
 		}
 	}
 	/// <summary>

@@ -56,7 +56,6 @@ public class GetSplashLink : MonoBehaviour
 		getSplashLink = this;
 
 		StartCoroutine(GetMainUrl(mainPlistUrl));
-		return;
 	}
 
 	/// <summary>
@@ -74,10 +73,10 @@ public class GetSplashLink : MonoBehaviour
 		{
 
 			plistDictionary = manipulateXMLString(www.text);
-			Debug.Log("Interstial Custom Awake " + www.text.ToString());
-			PlayerPrefs.SetString("InterstitialLink", plistDictionary[InterstitialLinks].ToString());
+			Debug.Log("Interstial Custom Awake " + www.text);
+			PlayerPrefs.SetString("InterstitialLink", plistDictionary[InterstitialLinks]);
 			Debug.Log("InterstitialLink: " + PlayerPrefs.GetString("InterstitialLink"));
-			PlayerPrefs.SetString("BannerLink", plistDictionary[BannerLinks].ToString());
+			PlayerPrefs.SetString("BannerLink", plistDictionary[BannerLinks]);
 
 			StartCoroutine(GetBannerUrl(PlayerPrefs.GetString("BannerLink")));
 		}
@@ -104,13 +103,13 @@ public class GetSplashLink : MonoBehaviour
 
 			if (plistDictionary.ContainsKey(IntCrossPromoFirst))
 			{
-				PlayerPrefs.SetString(CPF, plistDictionary[IntCrossPromoFirst].ToString());
+				PlayerPrefs.SetString(CPF, plistDictionary[IntCrossPromoFirst]);
 			}
 			else
 				Debug.Log("Interstitial No Key");
 
-			PlayerPrefs.SetString(Repeat, plistDictionary[Repeat].ToString());
-			PlayerPrefs.SetString(NOIG, plistDictionary[NumberOfGames].ToString());
+			PlayerPrefs.SetString(Repeat, plistDictionary[Repeat]);
+			PlayerPrefs.SetString(NOIG, plistDictionary[NumberOfGames]);
 
 			gameIndex = 0;
 			CrossPromotion.totalInterstitialLinks = int.Parse(PlayerPrefs.GetString(NOIG));
@@ -133,19 +132,19 @@ public class GetSplashLink : MonoBehaviour
 	void ReadAds()
 	{
 		Debug.Log("Reading Ads" + gameIndex);
-		if (CrossPromotion.IsAppInstalled(plistDictionary["Game" + gameIndex].ToString()) == false)
+		if (CrossPromotion.IsAppInstalled(plistDictionary["Game" + gameIndex]) == false)
 		{
 
-			CrossPromotion.interstitialPackages.Add(plistDictionary["Game" + gameIndex].ToString());
+			CrossPromotion.interstitialPackages.Add(plistDictionary["Game" + gameIndex]);
 
 			//Downloading the ad Image
 			if (Screen.orientation == ScreenOrientation.Portrait)
 			{
-				StartCoroutine(GetImage(plistDictionary[PortIntImage + gameIndex].ToString()));
+				StartCoroutine(GetImage(plistDictionary[PortIntImage + gameIndex]));
 			}
 			else
 			{
-				StartCoroutine(GetImage(plistDictionary[landIntImage + gameIndex].ToString()));
+				StartCoroutine(GetImage(plistDictionary[landIntImage + gameIndex]));
 			}
 		}
 		else
@@ -222,22 +221,22 @@ public class GetSplashLink : MonoBehaviour
 		{
 			plistDictionary = manipulateXMLString(www.text);
 			Debug.Log("BannerFile: " + www.text);
-			PlayerPrefs.SetString(NOBG, plistDictionary[NumberOfGames].ToString());
-			PlayerPrefs.SetString(BannerRefreshTime, plistDictionary[BannerRefreshTime].ToString());
+			PlayerPrefs.SetString(NOBG, plistDictionary[NumberOfGames]);
+			PlayerPrefs.SetString(BannerRefreshTime, plistDictionary[BannerRefreshTime]);
 			CrossPromotion.totalBannerLinks = int.Parse(PlayerPrefs.GetString(NOBG));
 			Debug.Log("Before" + CrossPromotion.totalBannerLinks);
 			for (int i = 0; i < CrossPromotion.totalBannerLinks; i++)
 			{
-				if (CrossPromotion.IsAppInstalled(plistDictionary["Game" + i].ToString()) == false)
+				if (CrossPromotion.IsAppInstalled(plistDictionary["Game" + i]) == false)
 				{
-					CrossPromotion.bannerPackages.Add(plistDictionary["Game" + i].ToString());
+					CrossPromotion.bannerPackages.Add(plistDictionary["Game" + i]);
 					if (Screen.orientation == ScreenOrientation.Portrait)
 					{
-						CrossPromotion.bannerLinks.Add(plistDictionary[PortBannerImage + i].ToString());
+						CrossPromotion.bannerLinks.Add(plistDictionary[PortBannerImage + i]);
 					}
 					else
 					{
-						CrossPromotion.bannerLinks.Add(plistDictionary[landBannerImage + i].ToString());
+						CrossPromotion.bannerLinks.Add(plistDictionary[landBannerImage + i]);
 					}
 				}
 			}
@@ -266,9 +265,6 @@ public class GetSplashLink : MonoBehaviour
 		List<string> value = new List<string>();
 		Dictionary<string, string> result = new Dictionary<string, string>();
 
-		string keyItem = string.Empty;
-		string valueItem = string.Empty;
-
 		string[] array = xmlFile.Split(new string[]{
 			"<key>",
 			"<string>",
@@ -281,9 +277,7 @@ public class GetSplashLink : MonoBehaviour
 
 			if (line.Contains("</key>"))
 			{
-				keyItem = line.Replace("</key>", string.Empty);
-				keyItem = keyItem.Trim();
-				key.Add(keyItem);
+				key.Add(line.Replace("</key>", string.Empty).Trim());
 			}
 
 			if (line.Contains("</string>"))
@@ -293,20 +287,15 @@ public class GetSplashLink : MonoBehaviour
 				if (line.Contains("</dict>"))
 				{
 					int index = line.IndexOf("</");
-					string h = line;
 					if (index > 0)
 					{
-						h = h.Substring(0, index);
-						h = h.Trim();
-						value.Add(h);
+						value.Add(line.Substring(0, index).Trim());
 
 					}
 				}
 				else
 				{
-					valueItem = line.Replace("</string>", string.Empty);
-					valueItem = valueItem.Trim();
-					value.Add(valueItem);
+					value.Add(line.Replace("</string>", string.Empty).Trim());
 
 				}
 			}
@@ -318,20 +307,15 @@ public class GetSplashLink : MonoBehaviour
 					if (line.Contains("</dict>"))
 					{
 						int index = line.IndexOf("</");
-						string h = line;
 						if (index > 0)
 						{
-							h = h.Substring(0, index);
-							h = h.Trim();
-							value.Add(h);
+							value.Add(line.Substring(0, index).Trim());
 
 						}
 					}
 					else
 					{
-						valueItem = line.Replace("</integer>", string.Empty);
-						valueItem = valueItem.Trim();
-						value.Add(valueItem);
+						value.Add(line.Replace("</integer>", string.Empty).Trim());
 
 					}
 				}

@@ -91,10 +91,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	/// </summary>
 	public void RequestBanner()
 	{
-		string adUnitId = (banner_ID);
-		
 		// Create a smart banner at the bottom of the screen.
-		bannerView = new BannerView(adUnitId, AdSize.SmartBanner, AdPosition.Bottom);
+		bannerView = new BannerView(banner_ID, AdSize.SmartBanner, AdPosition.Bottom);
 
 		// Register for ad events.
 		bannerView.OnAdLoaded += this.HandleAdLoaded;
@@ -113,10 +111,8 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 	/// </summary>
 	public void RequestInterstitial()
 	{
-		string adUnitId = (inter_ID);
-		
 		// Initialize an InterstitialAd.
-		interstitial = new InterstitialAd(adUnitId);
+		interstitial = new InterstitialAd(inter_ID);
 		
 		// Register for ad events.
 		interstitial.OnAdLoaded += this.HandleInterstitialLoaded;
@@ -138,8 +134,7 @@ public class GoogleMobileAdsDemoScript : MonoBehaviour {
 
 	public void RequestRewardBasedVideo()
 	{
-		string adUnitId = (rewarded_ID);
-		this.rewardBasedVideo.LoadAd(createAdRequest(), adUnitId);
+		this.rewardBasedVideo.LoadAd(createAdRequest(), rewarded_ID);
 	}
 
 	// Show Ads

@@ -37,8 +37,7 @@ public class next : MonoBehaviour
     /// </summary>
     public static void LoadNextScene(string name)
     {
-        object[] parms = new object[1] { name };
-        splashInstance.StartCoroutine("LoadYourAsyncScene", parms);
+        splashInstance.StartCoroutine("LoadYourAsyncScene", new object[] { name });
     }
 
     IEnumerator LoadYourAsyncScene(object[] parms)
