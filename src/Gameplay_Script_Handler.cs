@@ -160,23 +160,22 @@ public class Gameplay_Script_Handler : MonoBehaviour {
 
 	/// <summary>
 	/// finalLevelCount and finalFailCount stay 0 until a win or fail in this scene sets them. The
-	/// shared guard lets only one of them be set per scene. Thresholds 5, 20 and 50 match the
-	/// divisors below.
+	/// shared guard lets only one of them be set per scene.
 	/// </summary>
 	void Update () {
 
 
-		if (finalLevelCount == 5) {
+		if (finalLevelCount == novice) {
 			KTGameCenter.SharedCenter().SubmitAchievement (100, "CargoTrainDrivingTransportationTrainee", true);
-		} else if (finalLevelCount == 20) {
+		} else if (finalLevelCount == enthusiast) {
 			KTGameCenter.SharedCenter().SubmitAchievement (100, "CargoTrainDrivingTransportationEnthusiast", true);
-		} else if (finalLevelCount == 50) {
+		} else if (finalLevelCount == expert) {
 			KTGameCenter.SharedCenter().SubmitAchievement (100, "CargoTrainDrivingTransportationExpert", true);
-		} else if (finalFailCount == 5) {
+		} else if (finalFailCount == flunked) {
 			KTGameCenter.SharedCenter().SubmitAchievement (100, "CargoTrainDrivingFlunked", true);
-		} else if (finalFailCount == 20) {
+		} else if (finalFailCount == fatal) {
 			KTGameCenter.SharedCenter().SubmitAchievement (100, "CargoTrainDrivingFatalityAdvisor", true);
-		} else if (finalFailCount == 50) {
+		} else if (finalFailCount == catastrophe) {
 			KTGameCenter.SharedCenter().SubmitAchievement (100, "CargoTrainDrivingCatastropheKing", true);
 		}
 
